@@ -224,9 +224,6 @@ public class CarSelection : MonoBehaviour {
         }
        else
        {
-            // Without braces this guards only the next line, so the cost panel is turned on only
-            // for car 2 while the cost text is set for every locked car.
-            if(carNumber==2)
             CostText[0].transform.parent.transform.gameObject.SetActive(true);
             CostText[0].GetComponent<Text>().text=price[carNumber]+string.Empty;
             lockIcon[0].enabled=true;

@@ -248,10 +248,9 @@ public class GamePlay : MonoBehaviour {
 	
 		public void coinCollect()
 		{
-			// totalCoin accumulates, and the running total is added to the saved balance each
-			// call, so the second collected coin adds 2, the third 3, and so on.
+			// totalCoin counts what this level paid; each call adds its own amount to the balance.
 			totalCoin+=100;
-			int oldscore=PlayerPrefs.GetInt("Coin")+totalCoin;
+			int oldscore=PlayerPrefs.GetInt("Coin")+100;
 			PlayerPrefs.SetInt("Coin",oldscore);
 			Debug.Log(totalCoin);
 		    updateStatus ();
@@ -260,7 +259,7 @@ public class GamePlay : MonoBehaviour {
 		public void collectCoin()
 		{
 			totalCoin++;
-			int oldscore=PlayerPrefs.GetInt("Coin")+totalCoin;
+			int oldscore=PlayerPrefs.GetInt("Coin")+1;
 			PlayerPrefs.SetInt("Coin",oldscore);
 			Debug.Log(totalCoin);
 			updateStatus ();

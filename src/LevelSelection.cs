@@ -229,6 +229,7 @@ public class LevelSelection : MonoBehaviour {
 	public void Play()
 	{
 		Debug.Log ("Play");
+		PlayerPrefs.SetInt("CurrentLevel", 1);
 		Application.LoadLevel("Level1");
 	}
 }
