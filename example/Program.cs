@@ -285,7 +285,7 @@ public static class Host
 
 		script._EnemyPosition = Make("_EnemyPosition");
 		Place(Make("start", script._EnemyPosition), 0, "marker");
-		Place(Make("target", script._EnemyPosition), 100, "marker");
+		Place(Make("target", script._EnemyPosition), 100, "marker", 30);
 		GameObject spot = Engine.Prefab("spot");
 		spot.AddComponent<Collider>().isTrigger = true;
 		spot.AddComponent<ParkingTrigger>();
@@ -319,10 +319,10 @@ public static class Host
 		}
 	}
 
-	/// <summary>Puts a marker with a renderer at z along the level's road.</summary>
-	static GameObject Place(GameObject go, float z, string material)
+	/// <summary>Puts a marker with a renderer at z along the level's road, x to its side.</summary>
+	static GameObject Place(GameObject go, float z, string material, float x = 0)
 	{
-		go.transform.position = new Vector3(0, 0, z);
+		go.transform.position = new Vector3(x, 0, z);
 		go.AddComponent<Renderer>().material = Art<Material>(material);
 		return go;
 	}
