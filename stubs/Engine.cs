@@ -257,7 +257,7 @@ namespace UnityEngine
 			});
 		}
 
-		/// <summary>Destroys every object and forgets all state, for a fresh start.</summary>
+		/// <summary>Forgets every object, routine and contact, for a fresh start.</summary>
 		public static void Reset()
 		{
 			objects.Clear();
