@@ -97,7 +97,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		internal override bool Alive { get { return gameObject; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.components.FirstOrDefault(type.IsInstanceOfType); }
