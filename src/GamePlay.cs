@@ -459,7 +459,7 @@ public class GamePlay : MonoBehaviour {
 				updateStatus();
 				tempObj=new int[]{5,9};
 				SetActiveItem(tempObj);
-				lastUi=5;
+				lastUi=9;
 				
 				}else{
 					levelFailed();
@@ -496,7 +496,7 @@ public class GamePlay : MonoBehaviour {
 				updateStatus();
 				tempObj=new int[]{5,9};
 				SetActiveItem(tempObj);
-				lastUi=5;				
+				lastUi=9;				
 				}
 			else{
 				Timeup();

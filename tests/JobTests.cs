@@ -277,7 +277,8 @@ public class JobTests
 		Level(1, 100);
 		Run("goto wall", "wait 2", "goto wall", "wait 2", "goto wall", "wait 2");
 		Assert.NotNull(Find("morelife_panel"));
-		Run("goto wall", "wait 2", "click getMoreLife");
+		Run("goto wall", "wait 2", "click getMoreLife", "escape", "escape");
+		Assert.NotNull(Find("hud"));
 		Assert.Equal((0, "Life : 1"), (Pref("Coin"), Text("P_txt")));
 		Run("goto wall", "wait 2");
 		Assert.NotNull(Find("failed_panel"));
@@ -333,7 +334,8 @@ public class JobTests
 		timer.timeLeft = 1;
 		Run("wait 1.1");
 		Assert.NotNull(Find("moretime_panel"));
-		Run("click getMoreTime");
+		Run("click getMoreTime", "escape", "escape");
+		Assert.NotNull(Find("hud"));
 		Assert.Equal(0, Pref("Coin"));
 		Assert.InRange(timer.timeLeft, 19, 20);
 		timer.timeLeft = 1;
