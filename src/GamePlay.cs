@@ -127,7 +127,7 @@ public class GamePlay : MonoBehaviour {
 		{   
 			RandomAd.AdLoaded=false;
 			// Escape toggles the pause panel (8); closing it restores the panel set matching
-			// lastUi, with 9 and 3 meaning the gameplay HUD without and with the tutorial.
+			// lastUi, with 9 and 10 meaning the gameplay HUD without and with the tutorial.
 			if(!UI[8].activeSelf){
 				tempObj=new int[]{8};
 				SetActiveItem(tempObj);
@@ -141,7 +141,7 @@ public class GamePlay : MonoBehaviour {
 					tempObj=new int[]{5,9};
 					SetActiveItem(tempObj);					
 				} 
-				else if(lastUi==3)
+				else if(lastUi==10)
 				{
 					
 					tempObj=new int[]{5,9,10};
@@ -197,7 +197,7 @@ public class GamePlay : MonoBehaviour {
 				tempObj=new int[]{5,9,10};
 				SetActiveItem(tempObj);
 				tutorial();
-				lastUi=3;
+				lastUi=10;
 			}
 			else
 			{
@@ -384,6 +384,11 @@ public class GamePlay : MonoBehaviour {
 			if(lastUi==9)
 				{
 					tempObj=new int[]{5,9};
+					SetActiveItem(tempObj);
+				}
+			else if(lastUi==10)
+				{
+					tempObj=new int[]{5,9,10};
 					SetActiveItem(tempObj);
 				}
 			else			
