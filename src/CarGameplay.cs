@@ -78,10 +78,7 @@ public class CarGameplay : MonoBehaviour {
 				// ispartical limits the explosion to the first contact point of this collision and
 				// is cleared after the loop.
 				if(!ispartical){	
-					Instantiate(partical_prefab,contact.point,Quaternion.identity);
-					// Looks the spawned effect up by its clone name, so renaming the prefab stops
-					// it being destroyed.
-					particalobject =  GameObject.Find ("explosion_asteroid(Clone)");
+					particalobject =  Instantiate(partical_prefab,contact.point,Quaternion.identity) as GameObject;
 					killSelf (2.0f);
 					ispartical=true;
 				}
@@ -103,8 +100,9 @@ public class CarGameplay : MonoBehaviour {
 		StartCoroutine(killNow(timeKill));
 	}
 	public IEnumerator killNow(float timeKill){
+		GameObject effect=particalobject;
 		yield return new WaitForSeconds(timeKill);
-		Destroy (particalobject);
+		Destroy (effect);
 		yield return new WaitForSeconds (0.5f);
 	}	
 	
