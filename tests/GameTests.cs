@@ -6,10 +6,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Drives the scenes that example/ builds as a player does, one test a job of JOBS.md, then the rules they rest on.</summary>
-public class JobTests
+/// <summary>Drives the scenes that example/ builds as a player does: one test for each task a player has, then the rules those rest on.</summary>
+public class GameTests
 {
-	public JobTests() { PlayerPrefs.DeleteAll(); }
+	public GameTests() { PlayerPrefs.DeleteAll(); }
 
 	static string Play(string scene, params string[] commands)
 	{
@@ -53,7 +53,7 @@ public class JobTests
 	static GameObject Car() { return ((CarGameplay)UnityEngine.Object.FindObjectOfType(typeof(CarGameplay))).gameObject; }
 
 	[Fact]
-	public void Job01_SplashLoadsMainMenuUnderTheLoadingScreen()
+	public void SplashLoadsMainMenuUnderTheLoadingScreen()
 	{
 		Play("Splash", "wait 3.4");
 		Assert.Equal("Splash", Scene());
@@ -64,7 +64,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_FirstStartWritesDefaultsOnceAndShowsScore()
+	public void FirstStartWritesDefaultsOnceAndShowsScore()
 	{
 		PlayerPrefs.SetInt("TotalScore", 1234);
 		Play("MainMenu");
@@ -76,7 +76,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_SoundButtonTogglesAndTheLevelFollows()
+	public void SoundButtonTogglesAndTheLevelFollows()
 	{
 		Play("MainMenu", "click soundOnOff");
 		Assert.Equal((true, 1, "sound_off"), (AudioListener.pause, Pref("soundOnOff"), Find("soundOnOff").GetComponent<Image>().overrideSprite.name));
@@ -87,7 +87,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_QuitWarning()
+	public void QuitWarning()
 	{
 		string output = Play("MainMenu", "escape", "click play", "click Moregames");
 		Assert.NotNull(Find("warning_panel"));
@@ -102,7 +102,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_PlayAndMoreGames()
+	public void PlayAndMoreGames()
 	{
 		Assert.Contains("device opens https://play.google.com/store/apps/developer?id=Sample%20Studio", Play("MainMenu", "click Moregames"));
 		Run("click play");
@@ -110,7 +110,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_ResetErasesAndWritesDefaults()
+	public void ResetErasesAndWritesDefaults()
 	{
 		Play("MainMenu");
 		PlayerPrefs.SetInt("Coin", 500);
@@ -120,7 +120,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_BrowseCars()
+	public void BrowseCars()
 	{
 		PlayerPrefs.SetInt("car1", 1);
 		Play("Vehicleselect", "click car3");
@@ -140,7 +140,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_BuyWithAndWithoutCoins()
+	public void BuyWithAndWithoutCoins()
 	{
 		PlayerPrefs.SetInt("Coin", 25000);
 		Play("Vehicleselect", "click car2", "click Buy");
@@ -153,7 +153,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_DriveSavesOnlyAnOwnedCar()
+	public void DriveSavesOnlyAnOwnedCar()
 	{
 		PlayerPrefs.SetInt("car", 1);
 		PlayerPrefs.SetInt("car2", 1);
@@ -169,7 +169,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_LevelButtonsOpenByTheCarsProgress()
+	public void LevelButtonsOpenByTheCarsProgress()
 	{
 		PlayerPrefs.SetInt("car", 2);
 		PlayerPrefs.SetInt("Car2Level", 2);
@@ -181,7 +181,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_PagingStaysBetween0And17()
+	public void PagingStaysBetween0And17()
 	{
 		Play("LevelSelection", "click right", "click right", "swipe right", "wait 5");
 		Image grid = Find("levels").GetComponent<Image>();
@@ -195,7 +195,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_LevelButtonSavesAndLoadsTheLevel()
+	public void LevelButtonSavesAndLoadsTheLevel()
 	{
 		PlayerPrefs.SetInt("car", 1);
 		PlayerPrefs.SetInt("Car1Level", 11);
@@ -210,7 +210,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_LevelStart()
+	public void LevelStart()
 	{
 		PlayerPrefs.SetInt("car", 1);
 		PlayerPrefs.SetInt("CurrentLevel", 1);
@@ -233,7 +233,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_CoinsPayOneEach()
+	public void CoinsPayOneEach()
 	{
 		Level(1);
 		Run("goto coin1", "goto coin2");
@@ -243,7 +243,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_ResetToCheckpointCosts50()
+	public void ResetToCheckpointCosts50()
 	{
 		Level(1, 60);
 		Run("goto checkpoint");
@@ -256,7 +256,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_CrashesCostLives()
+	public void CrashesCostLives()
 	{
 		Level(1);
 		string output = Run("goto wall");
@@ -288,7 +288,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_WaterFailsWithSpotsScore()
+	public void WaterFailsWithSpotsScore()
 	{
 		Level(1);
 		PlayerPrefs.SetInt("TotalScore", 700);
@@ -299,7 +299,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_SpotPaysAndWinsOnce()
+	public void SpotPaysAndWinsOnce()
 	{
 		Level(1);
 		string output = Run("goto coin1", "goto spot");
@@ -328,7 +328,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_TimeRunsOutAndMoreTimeCosts100()
+	public void TimeRunsOutAndMoreTimeCosts100()
 	{
 		Level(1, 100);
 		timer.timeLeft = 1;
@@ -349,7 +349,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job20_PauseAndEscape()
+	public void PauseAndEscape()
 	{
 		Level(1);
 		string output = Run("click Pause", "wait 2");
@@ -372,7 +372,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job21_AfterALevel()
+	public void AfterALevel()
 	{
 		Level(1);
 		Run("goto spot", "click Next", "wait 4.5");
