@@ -53,7 +53,6 @@ public class GamePlay : MonoBehaviour {
 		private int totalCoin;
 		private int levelscore;
 	
-		private	int[] tempObj;
 		private	int[] newvalue;
 		private	int randomNumber;
 		private	int parkingAreaAdded;
@@ -106,9 +105,8 @@ public class GamePlay : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		soundhandler=transform.GetComponent<soundControll>();
 		soundhandler.sound_();
-	    tempObj=new int[0];
 		// An empty list hides every UI panel until Initializ picks the first screen.
-		SetActiveItem(tempObj);
+		SetActiveItem(new int[0]);
 
 		}
 
@@ -129,8 +127,7 @@ public class GamePlay : MonoBehaviour {
 			// Escape toggles the pause panel (8); closing it restores the panel set matching
 			// lastUi, with 9 and 10 meaning the gameplay HUD without and with the tutorial.
 			if(!UI[8].activeSelf){
-				tempObj=new int[]{8};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{8});
 				Time.timeScale=0;				
 			}
 			else
@@ -138,19 +135,16 @@ public class GamePlay : MonoBehaviour {
 				Time.timeScale=1;
 				if(lastUi==9)
 				{
-					tempObj=new int[]{5,9};
-					SetActiveItem(tempObj);					
+					SetActiveItem(new int[]{5,9});					
 				} 
 				else if(lastUi==10)
 				{
 					
-					tempObj=new int[]{5,9,10};
-					SetActiveItem(tempObj);					
+					SetActiveItem(new int[]{5,9,10});					
 				}
 				else
 				{
-					tempObj=new int[]{lastUi};
-					SetActiveItem(tempObj);					
+					SetActiveItem(new int[]{lastUi});					
 				}
 			}
 		}		
@@ -194,15 +188,13 @@ public class GamePlay : MonoBehaviour {
 			// counts them.
 			if(currentlevel==1 && uicheck <= 5)
 			{
-				tempObj=new int[]{5,9,10};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{5,9,10});
 				tutorial();
 				lastUi=10;
 			}
 			else
 			{
-				tempObj=new int[]{5,9};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{5,9});
 				lastUi=9;
 			}
 				
@@ -225,11 +217,10 @@ public class GamePlay : MonoBehaviour {
 	
 		public void tutorial()
 		{
-			int abc=PlayerPrefs.GetInt("Controller");
 			if (currentlevel>1) {
 				return;
 			}
-			if (abc==0) {
+			if (PlayerPrefs.GetInt("Controller")==0) {
 				tut[1].SetActive(true);
 				tut[0].SetActive(false);
 			} else {
@@ -241,8 +232,7 @@ public class GamePlay : MonoBehaviour {
 		public void hideTutorial()
 		{
 			PlayerPrefs.SetInt("UIcheck",PlayerPrefs.GetInt("UIcheck")+1);
-			tempObj=new int[]{5,9};
-			SetActiveItem(tempObj);
+			SetActiveItem(new int[]{5,9});
 			lastUi=9;			  
 		}
 	
@@ -250,8 +240,7 @@ public class GamePlay : MonoBehaviour {
 		{
 			// totalCoin counts what this level paid; each call adds its own amount to the balance.
 			totalCoin+=100;
-			int oldscore=PlayerPrefs.GetInt("Coin")+100;
-			PlayerPrefs.SetInt("Coin",oldscore);
+			PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin")+100);
 			Debug.Log(totalCoin);
 		    updateStatus ();
 		}
@@ -259,8 +248,7 @@ public class GamePlay : MonoBehaviour {
 		public void collectCoin()
 		{
 			totalCoin++;
-			int oldscore=PlayerPrefs.GetInt("Coin")+1;
-			PlayerPrefs.SetInt("Coin",oldscore);
+			PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin")+1);
 			Debug.Log(totalCoin);
 			updateStatus ();
 		}
@@ -324,11 +312,10 @@ public class GamePlay : MonoBehaviour {
 					}
 					else
 					{
-					GameObject  tempValue;
-					tempValue=Instantiate (Enemy_[0],_EnemyPosition.transform.GetChild (trollyData.levelPath[0][i]).transform.position,_EnemyPosition.transform.GetChild (trollyData.levelPath[0][i]).transform.rotation)as GameObject;
-					tempValue.transform.parent = EnemyContainer.transform;
-					tempValue.SetActive(false);		
-					parkingArea[parkingAreaAdded]=tempValue;	
+					GameObject spot=Instantiate (Enemy_[0],_EnemyPosition.transform.GetChild (trollyData.levelPath[0][i]).transform.position,_EnemyPosition.transform.GetChild (trollyData.levelPath[0][i]).transform.rotation)as GameObject;
+					spot.transform.parent = EnemyContainer.transform;
+					spot.SetActive(false);		
+					parkingArea[parkingAreaAdded]=spot;	
 					parkingAreaAdded++;		
 					}
 				}
@@ -362,8 +349,7 @@ public class GamePlay : MonoBehaviour {
 		
 		public void loadGameAssets(){
 			timer.currentLevel=currentlevel;
-			float tempValue=((float)levelTimer[CarNumber-1,currentlevel-1]+(float)extraTime[CarNumber-1,currentlevel-1]+10);
-			timer.timeLeft = (int) tempValue;
+			timer.timeLeft=levelTimer[CarNumber-1,currentlevel-1]+extraTime[CarNumber-1,currentlevel-1]+10;
 			CollisionSprite =GameObject.Find ("CollisionSprite").GetComponent<Image>();
 			CollisionSprite.enabled=false;	
 			life=3;
@@ -383,18 +369,15 @@ public class GamePlay : MonoBehaviour {
 			RandomAd.AdLoaded=false;
 			if(lastUi==9)
 				{
-					tempObj=new int[]{5,9};
-					SetActiveItem(tempObj);
+					SetActiveItem(new int[]{5,9});
 				}
 			else if(lastUi==10)
 				{
-					tempObj=new int[]{5,9,10};
-					SetActiveItem(tempObj);
+					SetActiveItem(new int[]{5,9,10});
 				}
 			else			
 				{
-					tempObj=new int[]{lastUi};
-					SetActiveItem(tempObj);
+					SetActiveItem(new int[]{lastUi});
 				}
 		}
 
@@ -438,8 +421,7 @@ public class GamePlay : MonoBehaviour {
 		// outright.
 		if(life<=0 && PlayerPrefs.GetInt("Coin")>=100 && GameStart)
 		{
-		tempObj=new int[]{11};
-		SetActiveItem(tempObj);
+		SetActiveItem(new int[]{11});
 		lastUi=11;
 		}
 		else if(life<=0)
@@ -459,11 +441,9 @@ public class GamePlay : MonoBehaviour {
 		Players[CarNumber-1].GetComponent<Rigidbody>().drag=0.05f;
         if (PlayerPrefs.GetInt("Coin") >=100) {				
 				life++;				
-				int tempScore=PlayerPrefs.GetInt("Coin");
-				PlayerPrefs.SetInt("Coin",tempScore+-100);
+				PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin")-100);
 				updateStatus();
-				tempObj=new int[]{5,9};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{5,9});
 				lastUi=9;
 				
 				}else{
@@ -479,8 +459,7 @@ public class GamePlay : MonoBehaviour {
 		public void getMoreTimePanel()
 		{
 			if (PlayerPrefs.GetInt("Coin") >=100) {
-				tempObj=new int[]{12};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{12});
 				lastUi=12;
 			}else
 			{
@@ -496,11 +475,9 @@ public class GamePlay : MonoBehaviour {
 			Players[CarNumber-1].GetComponent<Rigidbody>().drag=0.05f;
 			if (PlayerPrefs.GetInt("Coin") >=100) {				
 				timer.timeLeft+=20f;				
-				int tempScore=PlayerPrefs.GetInt("Coin");
-				PlayerPrefs.SetInt("Coin",tempScore+-100);
+				PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin")-100);
 				updateStatus();
-				tempObj=new int[]{5,9};
-				SetActiveItem(tempObj);
+				SetActiveItem(new int[]{5,9});
 				lastUi=9;				
 				}
 			else{
@@ -560,8 +537,7 @@ public class GamePlay : MonoBehaviour {
 			 if (PlayerPrefs.GetInt("Coin") >=50)
 				{
 					life++;				
-					int tempScore=PlayerPrefs.GetInt("Coin");
-					PlayerPrefs.SetInt("Coin",tempScore+-50);
+					PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin")-50);
 					updateStatus();
 
 	        
@@ -577,8 +553,7 @@ public class GamePlay : MonoBehaviour {
 		RandomAd.AdLoaded=false;
 		Debug.Log("Pause");
 		Time.timeScale=0;
-		tempObj=new int[]{3};
-		SetActiveItem(tempObj);
+		SetActiveItem(new int[]{3});
 		lastUi=3;	
 		soundhandler.muteSound();
 
@@ -586,8 +561,7 @@ public class GamePlay : MonoBehaviour {
 
 		public void Resume(){	
 			Time.timeScale=1;
-			tempObj=new int[]{5,9};
-			SetActiveItem(tempObj);		
+			SetActiveItem(new int[]{5,9});		
 			lastUi=9;
 			soundhandler.muteSound();
 			Ad.RequestInterstitial();
@@ -638,32 +612,26 @@ public class GamePlay : MonoBehaviour {
 		if(levelname==currentlevel && currentlevel< 20)		
 		{
 			if (CarNumber == 1) { 
-				int tempScore=PlayerPrefs.GetInt("Car1Level");
-				PlayerPrefs.SetInt("Car1Level",tempScore+1);			
+				PlayerPrefs.SetInt("Car1Level",PlayerPrefs.GetInt("Car1Level")+1);			
 			}
 			else if (CarNumber == 2) { 
-				int tempScore=PlayerPrefs.GetInt("Car2Level");
-				PlayerPrefs.SetInt("Car2Level",tempScore+1);
+				PlayerPrefs.SetInt("Car2Level",PlayerPrefs.GetInt("Car2Level")+1);
 			}
 			else if (CarNumber == 3) { 
-				int tempScore=PlayerPrefs.GetInt("Car3Level");
-				PlayerPrefs.SetInt("Car3Level",tempScore+1);
+				PlayerPrefs.SetInt("Car3Level",PlayerPrefs.GetInt("Car3Level")+1);
 			}
 			else{
-				int tempScore=PlayerPrefs.GetInt("LevelCompleted");
-				PlayerPrefs.SetInt("LevelCompleted",tempScore+1);
+				PlayerPrefs.SetInt("LevelCompleted",PlayerPrefs.GetInt("LevelCompleted")+1);
 			}
 		}
 		// Level 20 shows the final panel (2) instead of the normal win panel (0).
 		if(currentlevel != 20){
-			tempObj=new int[]{0};
-			SetActiveItem(tempObj);
+			SetActiveItem(new int[]{0});
 			lastUi=0;
 		}
 		else
 		{
-			tempObj=new int[]{2};
-			SetActiveItem(tempObj);
+			SetActiveItem(new int[]{2});
 			lastUi=2;
 		}
 		saveScore(1);	
@@ -687,9 +655,8 @@ public class GamePlay : MonoBehaviour {
 				return;
 			}
 			GameStart=false;
-			tempObj=new int[]{4};
 			lastUi=4;
-			SetActiveItem(tempObj);
+			SetActiveItem(new int[]{4});
 			saveScore(2);	
 			Ad.ShowInterstitial();
 		}
@@ -700,9 +667,8 @@ public class GamePlay : MonoBehaviour {
 					return;
 				}
 		GameStart=false;
-			tempObj=new int[]{1};
 			lastUi=1;
-			SetActiveItem(tempObj);
+			SetActiveItem(new int[]{1});
 			saveScore(2);		
 			Ad.ShowInterstitial();
 		}
@@ -719,11 +685,10 @@ public class GamePlay : MonoBehaviour {
 			}else if(gameState == 2){
 				levelscore = totalParked * 1000;
 			}
-			int oldscore=PlayerPrefs.GetInt("TotalScore")+levelscore;
-			Text score=GameObject.Find("score_txt").GetComponent<Text>() as Text;
+			Text score=GameObject.Find("score_txt").GetComponent<Text>();
 			score.text="Score : "+levelscore;		
 			score.resizeTextMaxSize=15;			
-			PlayerPrefs.SetInt("TotalScore",oldscore);
+			PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore")+levelscore);
 			
 			StartCoroutine(showScore());
 		}
@@ -737,7 +702,7 @@ public class GamePlay : MonoBehaviour {
 			PlayerVehicle.GetComponent<Rigidbody>().drag=5f;
 			yield return new WaitForSeconds(2f);
 			PlayerVehicle.GetComponent<Rigidbody> ().isKinematic = true;
-			Text score=GameObject.Find("score_txt").GetComponent<Text>() as Text;
+			Text score=GameObject.Find("score_txt").GetComponent<Text>();
 			if(showTime){
 				score.text="Score : "+levelscore;
 			}
