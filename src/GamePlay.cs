@@ -47,7 +47,7 @@ public class GamePlay : MonoBehaviour {
 	
 		private int totalParking;
 		private int totalParked;	
-		private int levelname;
+		private int highestLevel;
 		private int life;
 		private int lastUi;
 		private int totalCoin;
@@ -66,7 +66,7 @@ public class GamePlay : MonoBehaviour {
 		private	TrollyManagement trollyData;
 		private	GameObject carload;
 	
-		private	CarGameplay last_position;
+		private	CarGameplay carGameplay;
 		
 		private AD Ad;
 
@@ -164,17 +164,17 @@ public class GamePlay : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 
 			// Components are fetched by type name, so renaming those scripts yields null here.
-			MonoBehaviour carControll = PlayerVehicle.GetComponent("CarController") as MonoBehaviour;
-		    MonoBehaviour player_controller = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
-		    MonoBehaviour player_controller1 = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
-			carControll.enabled=true;
-			player_controller.enabled=true;
-			player_controller1.enabled=true;
+			MonoBehaviour carController = PlayerVehicle.GetComponent("CarController") as MonoBehaviour;
+		    MonoBehaviour carAudio = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
+		    MonoBehaviour carUserControl = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
+			carController.enabled=true;
+			carAudio.enabled=true;
+			carUserControl.enabled=true;
 		    transform.GetComponent <AudioSource>().volume = PlayerPrefs.GetFloat ("VolumeLevel");
 		    transform.GetComponent <AudioSource>().enabled = true;
-			last_position=(CarGameplay)FindObjectOfType(typeof(CarGameplay));
-			last_position.playerLastPostion=PlayerVehicle.transform.position;
-			last_position.playerLastRotation=PlayerVehicle.transform.rotation;
+			carGameplay=(CarGameplay)FindObjectOfType(typeof(CarGameplay));
+			carGameplay.playerLastPostion=PlayerVehicle.transform.position;
+			carGameplay.playerLastRotation=PlayerVehicle.transform.rotation;
 			yield return new WaitForSeconds(1);
 			int uicheck=PlayerPrefs.GetInt("UIcheck");		
 			// loadCar sizes parkingArea to the path length but fills one fewer, the first path
@@ -269,16 +269,16 @@ public class GamePlay : MonoBehaviour {
 		{
 			CarNumber=PlayerPrefs.GetInt("car");			
 			if (CarNumber == 1) {				
-				levelname=PlayerPrefs.GetInt("Car1Level")+1;
-				Debug.Log(levelname+" levelname");
+				highestLevel=PlayerPrefs.GetInt("Car1Level")+1;
+				Debug.Log(highestLevel+" levelname");
 			} else if (CarNumber == 2) {
-				levelname=PlayerPrefs.GetInt("Car2Level")+1;
-				Debug.Log(levelname+" levelname");
+				highestLevel=PlayerPrefs.GetInt("Car2Level")+1;
+				Debug.Log(highestLevel+" levelname");
 			} else if (CarNumber == 3) {
-				levelname=PlayerPrefs.GetInt("Car3Level")+1;
-				Debug.Log(levelname+" levelname");
+				highestLevel=PlayerPrefs.GetInt("Car3Level")+1;
+				Debug.Log(highestLevel+" levelname");
 			}else{
-				levelname=PlayerPrefs.GetInt("LevelCompleted")+1;
+				highestLevel=PlayerPrefs.GetInt("LevelCompleted")+1;
 			}
 
 			PlayerVehicle=Instantiate (Players[CarNumber-1],transform.position,transform.rotation)as GameObject;
@@ -541,9 +541,9 @@ public class GamePlay : MonoBehaviour {
 					updateStatus();
 
 	        
-					Debug.Log(last_position.playerLastPostion);
-					PlayerVehicle.transform.position = last_position.playerLastPostion;       
-					PlayerVehicle.transform.rotation = last_position.playerLastRotation;
+					Debug.Log(carGameplay.playerLastPostion);
+					PlayerVehicle.transform.position = carGameplay.playerLastPostion;       
+					PlayerVehicle.transform.rotation = carGameplay.playerLastRotation;
 					PlayerVehicle.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			   }
     	}
@@ -609,7 +609,7 @@ public class GamePlay : MonoBehaviour {
 		GameStart=false;
 		PlayerVehicle.GetComponent<Rigidbody>().drag=5f;
 		// Per-car progress advances only when finishing the highest unlocked level, capped at 20.
-		if(levelname==currentlevel && currentlevel< 20)		
+		if(highestLevel==currentlevel && currentlevel< 20)		
 		{
 			if (CarNumber == 1) { 
 				PlayerPrefs.SetInt("Car1Level",PlayerPrefs.GetInt("Car1Level")+1);			
