@@ -18,14 +18,14 @@ public class CarSelection : MonoBehaviour {
 	public GameObject[] CostText;
 	public GameObject[] BuyText;
 	Vector3 newPosition;
-	Button carButton1,carButton2,carButton3;
+	Button nextButton,prevButton,carButton3;
 	private int totalCoins;
 	public Sprite[] car;
 	public Image car_;
 	public GameObject storePanel;
     /// <summary>
     /// Indexed by carNumber, so slot 0 is never read. Slots 1 to 3 are overwritten from PlayerPrefs
-    /// by saveGameData.
+    /// by loadGameData.
     /// </summary>
     private int[] iconOnOff=new int[4]{0,1,1,1};
     /// <summary>
@@ -41,10 +41,10 @@ public class CarSelection : MonoBehaviour {
     void Start ()
     {
 		totalCoins=PlayerPrefs.GetInt("Coin");
-        saveGameData();
+        loadGameData();
 		TotalCoin.text=totalCoins+string.Empty;
-		carButton1=GameObject.Find("Next").GetComponent<Button>();
-		carButton2=GameObject.Find("Prev").GetComponent<Button>();
+		nextButton=GameObject.Find("Next").GetComponent<Button>();
+		prevButton=GameObject.Find("Prev").GetComponent<Button>();
         carNumber=1;
 		// Must come after the Next and Prev buttons are found, since checkLockIcon sets their
 		// interactable state.
@@ -69,23 +69,20 @@ public class CarSelection : MonoBehaviour {
 			Application.LoadLevel("MainMenu");
 		}
 	}
-    private void saveGameData()
+    private void loadGameData()
     {
-       int unlocked1= PlayerPrefs.GetInt("car1");
-       int unlocked2= PlayerPrefs.GetInt("car2");
-       int unlocked3= PlayerPrefs.GetInt("car3");
-       iconOnOff[1]=unlocked1;
-       iconOnOff[2]=unlocked2;
-       iconOnOff[3]=unlocked3;
+       iconOnOff[1]=PlayerPrefs.GetInt("car1");
+       iconOnOff[2]=PlayerPrefs.GetInt("car2");
+       iconOnOff[3]=PlayerPrefs.GetInt("car3");
     }
     void changeStat()
     {
         _Camera.transform.position=Vector3.Lerp(_Camera.transform.position,newPosition,smooth* Time.deltaTime);
          // Each frame closes about deltaTime of the gap, e.g. 1/60 at 60 fps, so the bars ease
          // toward the current car's widths.
-         float graphScale= Mathf.Lerp(specs[0].rectTransform.sizeDelta.x,(float)specsSize[carNumber-1,0], 1*Time.deltaTime);
-         float runningScale= Mathf.Lerp(specs[1].rectTransform.sizeDelta.x,(float)specsSize[carNumber-1,1], 1*Time.deltaTime);
-         float rotateSacle= Mathf.Lerp(specs[2].rectTransform.sizeDelta.x,(float)specsSize[carNumber-1,2], 1*Time.deltaTime);
+         float graphScale= Mathf.Lerp(specs[0].rectTransform.sizeDelta.x,specsSize[carNumber-1,0], 1*Time.deltaTime);
+         float runningScale= Mathf.Lerp(specs[1].rectTransform.sizeDelta.x,specsSize[carNumber-1,1], 1*Time.deltaTime);
+         float rotateSacle= Mathf.Lerp(specs[2].rectTransform.sizeDelta.x,specsSize[carNumber-1,2], 1*Time.deltaTime);
 
         specs[0].rectTransform.sizeDelta=new Vector2(graphScale,specs[0].rectTransform.sizeDelta.y);
         specs[1].rectTransform.sizeDelta=new Vector2(runningScale,specs[1].rectTransform.sizeDelta.y);
@@ -197,38 +194,38 @@ public class CarSelection : MonoBehaviour {
 
 		if(carNumber==1)
 		{
-			carButton1.interactable=false;
+			nextButton.interactable=false;
 		}
 		else
 		{
-			carButton1.interactable=true;
+			nextButton.interactable=true;
 		}
 		if(carNumber==3)
 		{
-			carButton2.interactable=false;
+			prevButton.interactable=false;
 		}
 		else
 		{
-			carButton2.interactable=true;
+			prevButton.interactable=true;
 		}
 		car_.overrideSprite=car[carNumber-1];
         // Reloads the flags so a car bought a moment ago shows as owned.
-        saveGameData();
+        loadGameData();
         if(iconOnOff[carNumber]==1)
         {
             lockIcon[0].enabled=false;
             buy.interactable=false;
-            BuyText[0].transform.parent.transform.gameObject.SetActive(false);
-            CostText[0].transform.parent.transform.gameObject.SetActive(false);
+            BuyText[0].transform.parent.gameObject.SetActive(false);
+            CostText[0].transform.parent.gameObject.SetActive(false);
 
         }
        else
        {
-            CostText[0].transform.parent.transform.gameObject.SetActive(true);
+            CostText[0].transform.parent.gameObject.SetActive(true);
             CostText[0].GetComponent<Text>().text=price[carNumber]+string.Empty;
             lockIcon[0].enabled=true;
             buy.interactable=true;
-            BuyText[0].transform.parent.transform.gameObject.SetActive(true);
+            BuyText[0].transform.parent.gameObject.SetActive(true);
        }
 	}
 
