@@ -17,7 +17,7 @@ public class LevelSelection : MonoBehaviour {
 	public float minSwipeDistY;
 	public float minSwipeDistX;
 	Vector2 startPos;
-	private int player_name;
+	private int carNumber;
 
 
 	// Use this for initialization
@@ -25,13 +25,13 @@ public class LevelSelection : MonoBehaviour {
 	{
         // The saved "car" value picks which progress key unlocks buttons; any value other than 1
         // to 3 falls back to "LevelCompleted".
-        player_name = PlayerPrefs.GetInt("car");
+        carNumber = PlayerPrefs.GetInt("car");
         // Starts at 1, so the first button is never disabled here.
         for(int i = 1;i<btnContainer.transform.childCount;i++)
 		{
             btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=false; 
         }
-        if(player_name ==1)
+        if(carNumber ==1)
         {
             // Inclusive bound: a saved value n unlocks buttons 0 to n, i.e. levels 1 to n+1. A
             // missing key reads 0 and still opens level 1. A value at or beyond childCount makes
@@ -42,14 +42,14 @@ public class LevelSelection : MonoBehaviour {
             }
 
         }
-        else if (player_name ==2)
+        else if (carNumber ==2)
 		{
             for(int i=0;i<=PlayerPrefs.GetInt("Car2Level");i++)
             {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true; 
             }
 		}
-        else if(player_name ==3){
+        else if(carNumber ==3){
             for(int i=0;i<=PlayerPrefs.GetInt("Car3Level");i++)
             {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable=true; 

@@ -26,7 +26,7 @@ public class MainMenuBttn_Click : MonoBehaviour {
         PlayerPrefs.SetString("_isLoginOnce", "True");
         	
         PlayerPrefs.SetFloat("SFXVolumeLevel", 1);
-        PlayerPrefs.SetFloat("VolumeLevel", 0.5f);
+        PlayerPrefs.SetFloat("VolumeLevel", DefaultVolumeLevel);
         PlayerPrefs.SetInt("Controller", 0);
         
         PlayerPrefs.SetInt("car1",1);
@@ -49,9 +49,9 @@ public class MainMenuBttn_Click : MonoBehaviour {
 	
 		// Needs an object named ScoreText with a Text component. Otherwise Find returns null and
 		// the call throws NullReferenceException.
-		Text component=GameObject.Find("ScoreText").GetComponent<Text>();
+		Text scoreText=GameObject.Find("ScoreText").GetComponent<Text>();
       
-		component.text="Score : "+TotalScore;
+		scoreText.text="Score : "+TotalScore;
 
 		 
         if(PlayerPrefs.GetInt("soundOnOff")==0)

@@ -9,9 +9,9 @@ public class fnishline : MonoBehaviour {
          // OnTriggerEnter fires only for trigger colliders.
          parking = (GamePlay)FindObjectOfType(typeof(GamePlay));
     }
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
 			Debug.Log("Parked") ;
 			parking.LeveComplete();
