@@ -53,11 +53,11 @@ public class GamePlay : MonoBehaviour {
 		private int totalCoin;
 		private int levelscore;
 	
-		private	int[] newvalue;
+		private	int[] usedPositions;
 		private	int randomNumber;
 		private	int parkingAreaAdded;
 		private	int nextValue;
-		private	bool newValue;
+		private	bool positionAccepted;
 		private	bool playerPlaced;
 		
 		private	soundControll soundhandler;
@@ -288,11 +288,11 @@ public class GamePlay : MonoBehaviour {
 			PlayerPrefs.SetString("carName",PlayerVehicle.name);	
 			ParkingTrigger.PlayerCar=PlayerVehicle;
 			// Every slot starts at 100 so no real child index matches it in _RandomNumber.
-			newvalue=new int[_EnemyPosition.transform.childCount];
+			usedPositions=new int[_EnemyPosition.transform.childCount];
 			currentlevel=PlayerPrefs.GetInt("CurrentLevel");
 
 			for (int i = 0; i < _EnemyPosition.transform.childCount;i++){
-				newvalue[i]=100;
+				usedPositions[i]=100;
 				_EnemyPosition.transform.GetChild(i).GetComponent<Renderer>().enabled=false;
 
 			}
@@ -326,19 +326,19 @@ public class GamePlay : MonoBehaviour {
 		private void _RandomNumber()
 		{
 			randomNumber=Random.Range (0, _EnemyPosition.transform.childCount);
-			oldValue=new int[newvalue.Length];
-			newValue=true;
-			for (int i = 0;  i< newvalue.Length; i++) {
-				oldValue[i]=newvalue[i];
+			oldValue=new int[usedPositions.Length];
+			positionAccepted=true;
+			for (int i = 0;  i< usedPositions.Length; i++) {
+				oldValue[i]=usedPositions[i];
 				// Rejects repeats and indices above the level's playerPostion limit, then retries
 				// by recursion until a value passes.
-				if (randomNumber == newvalue [i] || randomNumber > playerPostion[currentlevel-1]) {
-					newValue=false;
+				if (randomNumber == usedPositions [i] || randomNumber > playerPostion[currentlevel-1]) {
+					positionAccepted=false;
 				}
 			}
-			if(newValue)
+			if(positionAccepted)
 				{
-					newvalue[nextValue]=randomNumber;
+					usedPositions[nextValue]=randomNumber;
 					nextValue++;						
 				}
 			else{
